@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+/// <summary>
+/// Drains queued native results each frame on the Unity main thread.
+/// </summary>
+internal class MainPool : MonoBehaviour {
+
+	private static MainPool mInstance = null;
+    private static List<MainPoolItem> map = new List<MainPoolItem>();
+
+    private int count = 0;
+    
+    public static void AddItem(MainPoolItem item) {
+        map.Add(item);
+    }
+
+    public static void TryInit() {
+        // No dispatcher in the editor, so queued results are never delivered there.
+        if (Application.isEditor) {
+            return;
+        }
+        if (mInstance != null) return;
+        GameObject gameObj = new GameObject("MainPoolObject");
+        gameObj.AddComponent<MainPool>();
+    }
+	// Use this for initialization
+	void Awake () {
+        mInstance = this;
+		// Must survive scene loads or pending callbacks would be lost.
+		DontDestroyOnLoad(gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        count++;
+        if (map.Count == 0) {
+            return;
+        }
+        // Drains the whole queue in arrival order; items a callback adds wait for the next frame.
+        while (map.Count > 0) {
+            MainPoolItem item = map[0];
+            map.RemoveAt(0);
+            item.callback(item.result);
+        }
+	}
+}
+
+public class MainPoolItem{
+    public Action<bool> callback;
+    public bool result;
+}
