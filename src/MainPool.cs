@@ -38,8 +38,9 @@ internal class MainPool : MonoBehaviour {
         if (map.Count == 0) {
             return;
         }
-        // Drains the whole queue in arrival order; items a callback adds wait for the next frame.
-        while (map.Count > 0) {
+        // Drains the items queued when the frame began, in arrival order; items a callback adds
+        // wait for the next frame.
+        for (int n = map.Count; n > 0; n--) {
             MainPoolItem item = map[0];
             map.RemoveAt(0);
             item.callback(item.result);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -14,5 +15,23 @@ public class MainPoolTests {
         Assert.Null(thread);
         MonoBehaviour.PlayFrame();
         Assert.Equal(Environment.CurrentManagedThreadId, thread);
+    }
+
+    [Fact]
+    public void AFrameDrainsOnlyWhatWasQueuedWhenItBegan() {
+        MainPool.TryInit();
+        MonoBehaviour.PlayFrame();
+        List<string> got = new List<string>();
+        AdPlayCallback third = new AdPlayCallback(ret => got.Add("third"));
+        new AdPlayCallback(ret => got.Add("first")).Invoke("OnResult", new object[] { true });
+        new AdPlayCallback(ret => {
+            got.Add("second");
+            third.Invoke("OnResult", new object[] { true });
+        }).Invoke("OnResult", new object[] { true });
+
+        MonoBehaviour.PlayFrame();
+        Assert.Equal(new[] { "first", "second" }, got);
+        MonoBehaviour.PlayFrame();
+        Assert.Equal(new[] { "first", "second", "third" }, got);
     }
 }
