@@ -26,17 +26,17 @@ internal static class Host {
         return writer.ToString();
     }
 
-    // Waits until the native side's answers are in MainPool's queue, so no frame races them.
-    public static void WaitQueued(int count) {
+    // Waits until the native side's answer is in MainPool's queue, so no frame races them.
+    public static void WaitQueued() {
         IList map = (IList)typeof(MainPool).GetField("map", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        Assert.True(SpinWait.SpinUntil(() => map.Count >= count, 5000), "no answer from the native side");
+        Assert.True(SpinWait.SpinUntil(() => map.Count > 0, 5000), "no answer from the native side");
     }
 
     // Runs a job as a game would, checks what reached the native side, and returns its answer.
     public static bool? Play(Action<Action<bool>> job, string expected) {
         bool? answer = null;
         Assert.Contains(expected, Output(() => job(ret => answer = ret)));
-        WaitQueued(1);
+        WaitQueued();
         MonoBehaviour.PlayFrame();
         return answer;
     }

@@ -11,7 +11,7 @@ public class MainPoolTests {
     public void AnAnswerWaitsForTheNextFrameAndRunsOnItsThread() {
         int? thread = null;
         SDK.playVideoAd(-1, ret => thread = Environment.CurrentManagedThreadId);
-        Host.WaitQueued(1);
+        Host.WaitQueued();
         Assert.Null(thread);
         MonoBehaviour.PlayFrame();
         Assert.Equal(Environment.CurrentManagedThreadId, thread);
