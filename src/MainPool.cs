@@ -13,7 +13,9 @@ internal class MainPool : MonoBehaviour {
     private int count = 0;
     
     public static void AddItem(MainPoolItem item) {
-        map.Add(item);
+        lock (map) {
+            map.Add(item);
+        }
     }
 
     public static void TryInit() {
@@ -41,8 +43,11 @@ internal class MainPool : MonoBehaviour {
         // Drains the items queued when the frame began, in arrival order; items a callback adds
         // wait for the next frame.
         for (int n = map.Count; n > 0; n--) {
-            MainPoolItem item = map[0];
-            map.RemoveAt(0);
+            MainPoolItem item;
+            lock (map) {
+                item = map[0];
+                map.RemoveAt(0);
+            }
             item.callback(item.result);
         }
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,23 @@ public class MainPoolTests {
         Assert.Equal(new[] { "first", "second" }, got);
         MonoBehaviour.PlayFrame();
         Assert.Equal(new[] { "first", "second", "third" }, got);
+    }
+
+    [Fact]
+    public void AnswersQueuedWhileFramesDrainAreAllDelivered() {
+        MainPool.TryInit();
+        int got = 0;
+        AdPlayCallback callback = new AdPlayCallback(ret => got++);
+        Thread native = new Thread(() => {
+            for (int i = 0; i < 100000; i++) {
+                callback.Invoke("OnResult", new object[] { true });
+            }
+        });
+        native.Start();
+        while (native.IsAlive) {
+            MonoBehaviour.PlayFrame();
+        }
+        MonoBehaviour.PlayFrame();
+        Assert.Equal(100000, got);
     }
 }
