@@ -8,13 +8,13 @@ using System;
 internal class MainPool : MonoBehaviour {
 
 	private static MainPool mInstance = null;
-    private static List<MainPoolItem> map = new List<MainPoolItem>();
+    private static List<MainPoolItem> queue = new List<MainPoolItem>();
 
     private int count = 0;
     
     public static void AddItem(MainPoolItem item) {
-        lock (map) {
-            map.Add(item);
+        lock (queue) {
+            queue.Add(item);
         }
     }
 
@@ -37,16 +37,16 @@ internal class MainPool : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         count++;
-        if (map.Count == 0) {
+        if (queue.Count == 0) {
             return;
         }
         // Drains the items queued when the frame began, in arrival order; items a callback adds
         // wait for the next frame.
-        for (int n = map.Count; n > 0; n--) {
+        for (int n = queue.Count; n > 0; n--) {
             MainPoolItem item;
-            lock (map) {
-                item = map[0];
-                map.RemoveAt(0);
+            lock (queue) {
+                item = queue[0];
+                queue.RemoveAt(0);
             }
             item.callback(item.result);
         }

@@ -28,8 +28,8 @@ internal static class Host {
 
     // Waits until the native side's answer is in MainPool's queue, so no frame races them.
     public static void WaitQueued() {
-        IList map = (IList)typeof(MainPool).GetField("map", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        Assert.True(SpinWait.SpinUntil(() => map.Count > 0, 5000), "no answer from the native side");
+        IList queue = (IList)typeof(MainPool).GetField("queue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.True(SpinWait.SpinUntil(() => queue.Count > 0, 5000), "no answer from the native side");
     }
 
     // Runs a job as a game would, checks what reached the native side, and returns its answer.
